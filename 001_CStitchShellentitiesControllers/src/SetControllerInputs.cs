@@ -1,0 +1,6 @@
+namespace CStitchShell.entities.Controllers
+{
+    partial class SetControllerInputs
+    {
+    }
+}
