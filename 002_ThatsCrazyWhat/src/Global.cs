@@ -4,6 +4,8 @@ using ThatsCrazyWhat.entities;
 using ThatsCrazyWhat.ui;
 using ThatsCrazyWhat.Utility;
 
+namespace ThatsCrazyWhat;
+
 internal class Global
 {
     public static Game GAME = null;
@@ -125,8 +127,30 @@ internal class Global
         RUNNINGCIVILIAN,
         GOODSPACESHIP,
         COUNTDOWNNUMBER,
-        PLAYERHEALTH
+        PLAYERHEALTH,
+        // What the doors and the plane are tagged with once opened, and what AnneBelle is hit on
+        // and must reach, are the same things as above under other names.
+        ISRIGHTDOOR = RIGHTDOOR,
+        ISLEFTLOWERDOOR = LEFTLOWERDOOR,
+        ISRIGHTLOWERDOOR = RIGHTLOWERDOOR,
+        ISPLANE = WORSTPLANEEVER,
+        HIT = ANNEBELLE,
+        SIGN = GOODSPACESHIP
     }
+
+    /// <summary>
+    /// The group that PausePerson pauses.
+    /// </summary>
+    public enum Group
+    {
+        ToPause
+    }
+
+    //PersonOfInterest: her hitbox tag, her 24x40 box placed on her centred sprite, and the walls.
+    public const int CAPONE = (int)Type.PERSONOFINTEREST;
+    public const int WALL = (int)Type.SOLID;
+    public const float ANNE_HITBOX_X = -12, ANNE_HITBOX_Y = -20;
+    public const float MOVE_TO_PLAYER_SPEED_SCALE = 150;
 
     /// <summary>
     /// Setting this to true makes LevelUpdate run ShakeScreen every frame until Done reaches 4.
@@ -175,7 +199,7 @@ internal class Global
     /// Adds one MovingNumbers entity per character, spaced spacer pixels apart. For example, "ABC"
     /// at x=10 with spacer 15 gives x = 10, 25 and 40. An empty word adds nothing.
     /// </summary>
-    public static void WriteWord(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer, int spacer = 15)
+    public static void WriteWord(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 15)
     {
         int c = 0;
 
@@ -190,7 +214,7 @@ internal class Global
     /// <summary>
     /// Same layout as WriteWord, but builds NumbersUI entities.
     /// </summary>
-    public static void WriteWordUI(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer, int spacer = 15)
+    public static void WriteWordUI(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 15)
     {
         int c = 0;
 

@@ -1,5 +1,4 @@
 using Otter;
-using ThatsCrazyWhat.Other;
 using ThatsCrazyWhat.scenes;
 using ThatsCrazyWhat.scenes.Levels;
 using ThatsCrazyWhat.entities;
@@ -7,7 +6,6 @@ using ThatsCrazyWhat.entities.enemies;
 using ThatsCrazyWhat.Utility;
 using ThatsCrazyWhat.ui;
 using ThatsCrazyWhat.objects;
-using ThatsCrazyWhat.traits;
 using TiledSharp;
 
 namespace ThatsCrazyWhat.scenes

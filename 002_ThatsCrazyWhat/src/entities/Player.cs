@@ -67,8 +67,8 @@ namespace ThatsCrazyWhat.entities
             X = x;
             Y = y;
             // The 13x25 box is offset by 19,13 inside the 50x50 sprite frame, so it covers only
-            // the body and not the transparent margin.
-            SetHitbox(13, 25);
+            // the body and not the transparent margin. Agents' shots find it by its PLAYER tag.
+            SetHitbox(13, 25, Global.Type.PLAYER);
             Collider.X = 19;
             Collider.Y = 13;
 
@@ -305,7 +305,7 @@ namespace ThatsCrazyWhat.entities
             {
                 CheckIfPlayerHasCart("Courtyard");
                 Global.GAME.RemoveScene();
-                Global.GAME.AddScene(new RightHallway("courtYardDoor"));
+                Global.GAME.AddScene(new RightHallway("courtyardDoor"));
             }
 
 

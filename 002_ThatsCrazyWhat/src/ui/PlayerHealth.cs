@@ -25,6 +25,11 @@ namespace ThatsCrazyWhat.ui
         private int thouStart = 0;
         private int tenThouStart = 0;
 
+        /// <summary>
+        /// The number shown; WaterBulletsRemaining and AnneBelleHealth show theirs the same way.
+        /// </summary>
+        protected virtual int Value => Global.PlayerHealth;
+
         public PlayerHealth(int spX, int spY)
         {
             startingPositionX = spX;
@@ -51,11 +56,11 @@ namespace ThatsCrazyWhat.ui
             base.Update();
             // Digits are only rewritten when the value changes. Because holdingNumber starts at 0,
             // a starting health of 0 keeps the initial "0".
-            if (holdingNumber != Global.PlayerHealth)
+            if (holdingNumber != Value)
             {
                 // The string length picks which places show. A minus sign counts as a character,
                 // so -5 fills the tens place with "-".
-                size = Global.PlayerHealth.ToString().Length;
+                size = Value.ToString().Length;
                 if (size == 1)
                     Units();
                 if (size == 2)
@@ -71,26 +76,26 @@ namespace ThatsCrazyWhat.ui
                 // length 3, so units reads index 2 ("5"), tens reads 1 ("4") and hundreds reads 0
                 // ("3").
                 if (isUnit)
-                    place_units.c = Global.PlayerHealth.ToString().Substring(unitsStart, 1);
+                    place_units.c = Value.ToString().Substring(unitsStart, 1);
                 else 
                     place_units.c = ""; 
                 if(isTens)
-                    place_tens.c = Global.PlayerHealth.ToString().Substring(tensStart, 1);
+                    place_tens.c = Value.ToString().Substring(tensStart, 1);
                 else 
                     place_tens.c = ""; 
                 if (isHundreds)
-                    place_hundreds.c = Global.PlayerHealth.ToString().Substring(hunStart, 1);
+                    place_hundreds.c = Value.ToString().Substring(hunStart, 1);
                 else 
                     place_hundreds.c = ""; 
                 if(isThousands)
-                    place_thousands.c = Global.PlayerHealth.ToString().Substring(thouStart, 1); 
+                    place_thousands.c = Value.ToString().Substring(thouStart, 1); 
                 else 
                     place_thousands.c = ""; 
                 if (isTenThousands) 
-                    place_tenThousands.c = Global.PlayerHealth.ToString().Substring(tenThouStart, 1); 
+                    place_tenThousands.c = Value.ToString().Substring(tenThouStart, 1); 
                 else 
                     place_tenThousands.c = ""; 
-                holdingNumber = Global.PlayerHealth;
+                holdingNumber = Value;
             }
         }
 

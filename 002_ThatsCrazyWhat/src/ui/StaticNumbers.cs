@@ -14,10 +14,10 @@ namespace ThatsCrazyWhat.ui
         public string c = "";
         private float x_ = 0;
         /// <summary>
-        /// Only the sprite's Scale and Color change here; the cell size stays 10x10 whatever scale
-        /// is given.
+        /// Only the sprite's Scale and Color change here; the cell size stays that of the font,
+        /// 10x10 unless another font is given, whatever scale is given.
         /// </summary>
-        public StaticNumbers(float x, float y, string charToDisplay, Color color, float scale = 1, int layer = 1)
+        public StaticNumbers(float x, float y, string charToDisplay, Color color, float scale = 1, int layer = 1, string font = "assets/gfx/ui/WhiteNumbers.png", int cellSize = 10)
             : base(0, 0)
         {
             X = x;
@@ -25,7 +25,7 @@ namespace ThatsCrazyWhat.ui
             c = charToDisplay;
             this.x_ = x;
             this.SetHitbox(16, 16,2);
-            this.sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);
+            this.sprite = new Spritemap<string>(font, cellSize, cellSize);
             this.addSprites();
             // Frame 12 serves as the blank glyph, so a new character starts empty until Update
             // reads c.

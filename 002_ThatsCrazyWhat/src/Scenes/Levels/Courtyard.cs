@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Otter;
-using ThatsCrazyWhat.Other;
 using ThatsCrazyWhat.scenes;
 using ThatsCrazyWhat.scenes.Levels;
 using ThatsCrazyWhat.entities;
@@ -10,7 +9,6 @@ using ThatsCrazyWhat.entities.enemies;
 using ThatsCrazyWhat.Utility;
 using ThatsCrazyWhat.ui;
 using ThatsCrazyWhat.objects;
-using ThatsCrazyWhat.traits;
 using TiledSharp;
 
 
@@ -245,10 +243,10 @@ namespace ThatsCrazyWhat.scenes.Levels
             }
 
             // A pushed cart comes in with the player; otherwise a remembered cart is restored only
-            // if its saved map is "Hanger" and its x is not zero.
+            // if its saved map is "Courtyard" and its x is not zero.
             if (Global.IsCartBeingPushed)
                 Add(new Cart(1375, 339));
-            else if (Global.MemoryCartX != 0 && Global.CartIsOnThisMap == "Hanger")
+            else if (Global.MemoryCartX != 0 && Global.CartIsOnThisMap == "Courtyard")
                 Add(new Cart(Global.MemoryCartX, Global.MemoryCartY));
 
             Add(new CourtyardDoor(1408, 352));

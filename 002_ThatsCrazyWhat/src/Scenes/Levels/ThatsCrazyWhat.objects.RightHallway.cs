@@ -316,7 +316,7 @@ namespace ThatsCrazyWhat.scenes.Levels
                 ThatsCrazyWhat.Shared.LevelUpdate(GAME.Scene);
 
                 // This room only checks alien health for losing.
-                if (AnneBelleHealth <= 0)
+                if (Global.AnneBelleHealth <= 0)
                 {
                     GAME.RemoveScene();
                     GAME.AddScene(new LoseScreen());

@@ -211,7 +211,7 @@ namespace ThatsCrazyWhat.scenes.Levels
                 ThatsCrazyWhat.Shared.LevelUpdate(GAME.Scene);
 
                 // Losing either the alien or the player swaps this scene for the lose screen.
-                if (AnneBelleHealth <= 0 || PlayerHealth <= 0)
+                if (Global.AnneBelleHealth <= 0 || Global.PlayerHealth <= 0)
                 {
                     GAME.RemoveScene();
                     GAME.AddScene(new LoseScreen());
