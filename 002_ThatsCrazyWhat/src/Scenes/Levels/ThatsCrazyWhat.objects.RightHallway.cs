@@ -106,14 +106,14 @@ namespace ThatsCrazyWhat.scenes.Levels
             // matching door; an unknown or empty name uses the default start.
             if (cameFromHere == "hangerDoor")
             {
-                player = new Player(620, 261);
+                player = new Player(621, 261);
 
                 if(GetOut)
                 Add(new AnneBelle(620, 261));
             }
             else if (cameFromHere == "rallyDoor")
             {
-                player = new Player(737, 261);
+                player = new Player(736, 261);
 
                 if (GetOut)
                     Add(new AnneBelle(737, 261));
@@ -121,7 +121,7 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             else if (cameFromHere == "labDoor")
             {
-                player = new Player(737, 619);
+                player = new Player(736, 619);
 
                 if (GetOut)
                     Add(new AnneBelle(737, 619));
@@ -129,7 +129,7 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             else if (cameFromHere == "courtyardDoor")
             {
-                player = new Player(620, 619);
+                player = new Player(621, 619);
 
                 if (GetOut)
                     Add(new AnneBelle(620, 619));
