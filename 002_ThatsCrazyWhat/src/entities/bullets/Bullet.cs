@@ -11,7 +11,7 @@ namespace ThatsCrazyWhat.entities.bullets
     /// </summary>
     class Bullet : Entity
     {
-        public const int Damage = 10;
+        public const int Damage = 1;
 
         private double _angle;
         private float _speed;

@@ -7,12 +7,14 @@ namespace ThatsCrazyWhat.entities.enemies
 {
     /// <summary>
     /// An agent closing on the player at Global.troopSpeed, and shooting at the player now and then
-    /// while within half a screen.
+    /// while within Range pixels across and down.
     /// </summary>
     class Agent : Entity
     {
+        public const int Range = 200;
+
         Spritemap<string> _spriteMap;
-        int _shotTimer = Rand.Int(60, 180);
+        int _shotTimer = Rand.Int(120, 360);
 
         public Agent(float x, float y)
         {
@@ -39,8 +41,8 @@ namespace ThatsCrazyWhat.entities.enemies
 
             if (--_shotTimer > 0)
                 return;
-            _shotTimer = Rand.Int(60, 180);
-            if (Math.Abs(X - Global.PlayerX) < Global.GAME.HalfWidth && Math.Abs(Y - Global.PlayerY) < Global.GAME.HalfWidth)
+            _shotTimer = Rand.Int(120, 360);
+            if (Math.Abs(X - Global.PlayerX) < Range && Math.Abs(Y - Global.PlayerY) < Range)
             {
                 Scene.Add(new Bullet(X + 25, Y + 25, angle));
                 SoundManager.PlayRequestedSound("_gunshot");
