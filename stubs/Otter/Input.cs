@@ -100,14 +100,15 @@ namespace Otter
         internal void EndFrame() => _forcedBefore = _forced;
     }
 
-    /// <summary>A component reading an X and Y from -1 to 1 from its bindings each frame.</summary>
+    /// <summary>A component giving an X and Y from -1 to 1 from its bindings.</summary>
     public class Axis : Component
     {
         readonly Dictionary<Direction, List<string>> _bindings = new Dictionary<Direction, List<string>>();
         float? _forcedX, _forcedY;
 
-        public float X { get; private set; }
-        public float Y { get; private set; }
+        /// <summary>Read from the input of the current frame, whenever it is read.</summary>
+        public float X => _forcedX ?? Held(Direction.RIGHT) - Held(Direction.LEFT);
+        public float Y => _forcedY ?? Held(Direction.DOWN) - Held(Direction.UP);
 
         public static Axis CreateArrowKeys() => new Axis().AddKey(Key.Up, Direction.UP).AddKey(Key.Down, Direction.DOWN)
             .AddKey(Key.Left, Direction.LEFT).AddKey(Key.Right, Direction.RIGHT);
@@ -127,12 +128,6 @@ namespace Otter
         public void ForceStateY(float y) => _forcedY = y;
         public void ForceState(float x, float y) { _forcedX = x; _forcedY = y; }
         public void ReleaseState() { _forcedX = null; _forcedY = null; }
-
-        public override void Update()
-        {
-            X = _forcedX ?? Held(Direction.RIGHT) - Held(Direction.LEFT);
-            Y = _forcedY ?? Held(Direction.DOWN) - Held(Direction.UP);
-        }
 
         float Held(Direction direction) =>
             _bindings.TryGetValue(direction, out var names) && names.Any(Game.Instance.Input.Down) ? 1 : 0;

@@ -49,7 +49,7 @@ namespace ThatsCrazyWhat.ui.PauseMenu
             Controller controller = Global.PausePersonSession.Controller;
             if (_prompt != null)
             {
-                string binding = PressedBinding(controller);
+                string binding = PressedBinding();
                 if (binding != null)
                 {
                     Rebind(Rows[_row], binding);
@@ -95,13 +95,11 @@ namespace ThatsCrazyWhat.ui.PauseMenu
         }
 
         /// <summary>
-        /// The binding string of what was pressed this frame; null when nothing was, or when PPEscape
-        /// was while it is not the binding being changed.
+        /// The binding string of what was pressed this frame; null when nothing was. (PPEscape, unless
+        /// it is the binding being changed, has resumed the game first.)
         /// </summary>
-        static string PressedBinding(Controller controller)
+        static string PressedBinding()
         {
-            if (!IsChangingEscape && controller.Button("PPEscape").Pressed)
-                return null;
             Input input = Global.GAME.Input;
             foreach (Key key in Enum.GetValues<Key>())
                 if (input.KeyPressed(key)) return "Key." + key;
