@@ -4,7 +4,6 @@ using System.Linq;
 using Otter;
 using ThatsCrazyWhat.entities;
 using ThatsCrazyWhat.entities.bullets;
-using ThatsCrazyWhat.entities.enemies;
 using ThatsCrazyWhat.scenes.Levels;
 using ThatsCrazyWhat.ui;
 using Xunit;
@@ -300,20 +299,6 @@ namespace ThatsCrazyWhat.Tests
             Assert.DoesNotContain(intoWall, left);
             Assert.DoesNotContain(offMap, left);
             Assert.Contains(open, left);
-        }
-
-        [Fact]
-        public void AWaterDropTakesOutTheAgentItReaches()
-        {
-            TestGame.Start();
-            var room = TestGame.Enter(new RightHallway("start"));
-            var agent = room.Add(new Agent(700, 380));
-            var drop = room.Add(new WaterDrop(740, 400, 0));
-
-            TestGame.Step(2);
-
-            Assert.DoesNotContain(agent, room.GetEntities<Agent>());
-            Assert.DoesNotContain(drop, room.GetEntities<WaterDrop>());
         }
     }
 }

@@ -204,6 +204,9 @@ namespace ThatsCrazyWhat.entities
         public static IEnumerator Wait(int frames, Spritemap<string> spritemap, bool fatStage1, bool fatStage2, bool fatStage3)
         {
             yield return Coroutine.Instance.WaitForFrames(frames);
+            // Only a wink ends here; an item reached her meanwhile and she is eating it.
+            if (!spritemap.CurrentAnim.StartsWith("painWink"))
+                yield break;
             if (fatStage1)
                 Shared.ChangeAnimTo("bleedingCrate", spritemap);
             else if (fatStage2)
