@@ -121,11 +121,9 @@ namespace Otter
     {
         public Session(string name)
         {
-            Name = name;
             Data = new DataSaver(name + ".dat");
         }
 
-        public string Name { get; }
         public Controller Controller { get; } = new Controller();
         public DataSaver Data { get; }
     }
@@ -137,12 +135,12 @@ namespace Otter
     {
         readonly Dictionary<string, string> _values = new Dictionary<string, string>();
 
+        readonly string DefaultFilename;
+
         public DataSaver(string defaultFilename)
         {
             DefaultFilename = defaultFilename;
         }
-
-        public string DefaultFilename { get; }
 
         /// <summary>Reads the file ("" for the default one); a missing file is an error unless ignoreMissing.</summary>
         public void Import(string filename = "", bool ignoreMissing = false)

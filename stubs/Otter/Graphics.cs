@@ -155,8 +155,6 @@ namespace Otter
 
         public void SetTile(int x, int y, int tile, string layer) => Layer(layer)[x, y] = tile;
 
-        public int GetTile(int x, int y, string layer) => Layer(layer)[x, y];
-
         int[,] Layer(string name)
         {
             if (!_layers.TryGetValue(name ?? DefaultLayerName, out int[,] tiles))
