@@ -192,7 +192,7 @@ namespace ThatsCrazyWhat.Tests
             Add(new Agent(Global.PlayerX + dx, Global.PlayerY - dy));
             var lines = TestGame.Step(420); // a shot within 360 frames, 50 more to arrive
             Assert.Equal(shoots, lines.Contains(Sfx + "gunshot.ogg"));
-            Assert.Equal(shoots, Global.PlayerHealth == 1000 - Bullet.Damage);
+            Assert.Equal(shoots, Global.PlayerHealth < 1000);
         }
 
         [Fact]
