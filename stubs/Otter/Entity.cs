@@ -92,9 +92,11 @@ namespace Otter
 
         internal void UpdateInternal()
         {
-            foreach (Component component in _components.ToList()) component.Update();
+            // Nothing changes these lists while they are walked: components and graphics are swapped
+            // in the entity's own Update, between the two loops.
+            foreach (Component component in _components) component.Update();
             Update();
-            foreach (Graphic graphic in _graphics.ToList()) graphic.Update();
+            foreach (Graphic graphic in _graphics) graphic.Update();
         }
     }
 
