@@ -114,6 +114,21 @@ namespace ThatsCrazyWhat.Tests
         }
 
         [Fact]
+        public void ALabelsLettersStandTenApartSoFeedHerEndsLeftOfTheCrate()
+        {
+            TestGame.Start();
+            Global.FirstFoodItem = true;
+            var room = TestGame.Enter(new RightHallway("start"));
+            TestGame.Step(1);
+
+            // The top-left row: "Feed Her:" from x 9, then "1 Crate" from x 99.
+            var row = room.GetEntities<MovingNumbers>()
+                .Where(l => l.Y - room.CameraY == 9 && l.X - room.CameraX < 300)
+                .ToLookup(l => l is NumbersUI, l => l.X - room.CameraX);
+            Assert.Equal((89f, 99f, 159f), (row[false].Max(), row[true].Min(), row[true].Max()));
+        }
+
+        [Fact]
         public void AGrabbedCartGoesWithThePlayerThroughADoor()
         {
             Grab(Hallway());

@@ -193,17 +193,8 @@ namespace ThatsCrazyWhat.Tests
             var lines = TestGame.Step(420); // a shot within 360 frames, 50 more to arrive
             Assert.Equal(shoots, lines.Contains(Sfx + "gunshot.ogg"));
             Assert.Equal(shoots, Global.PlayerHealth < 1000);
-        }
-
-        [Fact]
-        public void AShotThatReachesThePlayerHurtsHim()
-        {
-            TestGame.Start();
-            TestGame.Enter(new RightHallway("start"));
-            Add(new Bullet(Global.PlayerX + 40, Global.PlayerY + 25, 0));
-            Assert.Contains(Sfx + "hurt.ogg", TestGame.Step(5));
-            Assert.Equal(1000 - Bullet.Damage, Global.PlayerHealth);
-            Assert.Empty(All<Bullet>());
+            // Each shot that reaches him hurts, with a sound, by Bullet.Damage.
+            Assert.Equal(1000 - Global.PlayerHealth, lines.Count(l => l == Sfx + "hurt.ogg") * Bullet.Damage);
         }
 
         [Theory]

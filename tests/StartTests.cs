@@ -16,9 +16,11 @@ namespace ThatsCrazyWhat.Tests
         public void ABusyEffectPlaysItsNextCopyQuieterAndAnUnknownOneNothing()
         {
             TestGame.Start();
-            SoundManager.PlayRequestedSound("_blip");
-            SoundManager.PlayRequestedSound("_blip");
             SoundManager.PlayRequestedSound("_noSuchSound");
+            Assert.DoesNotContain(SoundManager.sounds.Values, sound => sound.IsPlaying);
+
+            SoundManager.PlayRequestedSound("_blip");
+            SoundManager.PlayRequestedSound("_blip");
 
             Assert.True(SoundManager.sounds["_blip"].IsPlaying);
             Assert.Equal(1f, SoundManager.sounds["_blip"].Volume);

@@ -197,9 +197,9 @@ internal class Global
 
     /// <summary>
     /// Adds one MovingNumbers entity per character, spaced spacer pixels apart. For example, "ABC"
-    /// at x=10 with spacer 15 gives x = 10, 25 and 40. An empty word adds nothing.
+    /// at x=10 with spacer 10 gives x = 10, 20 and 30. An empty word adds nothing.
     /// </summary>
-    public static void WriteWord(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 15)
+    public static void WriteWord(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 10)
     {
         int c = 0;
 
@@ -214,7 +214,7 @@ internal class Global
     /// <summary>
     /// Same layout as WriteWord, but builds NumbersUI entities.
     /// </summary>
-    public static void WriteWordUI(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 15)
+    public static void WriteWordUI(float x, float y, string word, Color color, float scale, int layer, Scene scene, int destructionTimer = 0, int spacer = 10)
     {
         int c = 0;
 

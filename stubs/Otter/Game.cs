@@ -1,6 +1,6 @@
-// Headless stand-in for the Otter 2D engine, which no registry here serves (see README and
-// shared/STANDIN.md). It draws nothing and plays no audio, but keeps the engine's bookkeeping for
-// real: the frame loop, the scene stack, sessions with their saved data, and coroutines.
+// Headless stand-in for the Otter 2D engine, which no registry here serves (see README). It draws
+// nothing and plays no audio, but keeps the engine's bookkeeping for real: the frame loop, the
+// scene stack, sessions with their saved data, and coroutines.
 // Start() reads one line of input per frame from standard input and prints what happens.
 using System;
 using System.Collections;
@@ -29,7 +29,6 @@ namespace Otter
         public int Width { get; }
         public int Height { get; }
         public int HalfWidth => Width / 2;
-        public int HalfHeight => Height / 2;
         public bool MouseVisible { get; set; }
         public int WindowX { get; set; }
         public int WindowY { get; set; }

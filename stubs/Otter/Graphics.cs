@@ -60,12 +60,7 @@ namespace Otter
 
     public class Image : Graphic
     {
-        public Image(string path)
-        {
-            Path = path;
-        }
-
-        public string Path { get; }
+        public Image(string path) { }
 
         public static Image CreateRectangle(int width, int height, Color color) =>
             new Image(null) { Width = width, Height = height, Color = color };
@@ -73,14 +68,8 @@ namespace Otter
 
     public class Text : Graphic
     {
-        public Text(string text, int size)
-        {
-            String = text;
-            Size = size;
-        }
+        public Text(string text, int size) { }
 
-        public string String { get; set; }
-        public int Size { get; }
         public int OutlineThickness { get; set; }
     }
 

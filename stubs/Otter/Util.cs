@@ -42,13 +42,6 @@ namespace Otter
 
     public struct Vector2
     {
-        public Vector2(float x, float y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public float X { get; }
-        public float Y { get; }
+        public Vector2(float x, float y) { }
     }
 }
