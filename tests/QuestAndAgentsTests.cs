@@ -7,6 +7,7 @@ using ThatsCrazyWhat.entities.bullets;
 using ThatsCrazyWhat.entities.enemies;
 using ThatsCrazyWhat.objects;
 using ThatsCrazyWhat.scenes.Levels;
+using ThatsCrazyWhat.ui;
 using Xunit;
 
 namespace ThatsCrazyWhat.Tests
@@ -141,6 +142,7 @@ namespace ThatsCrazyWhat.Tests
             TestGame.Enter(new Hanger());
             TestGame.Step(1);
             var her = All<AnneBelle>().Single();
+            Assert.Single(All<CountDownTimerDisplay>());
             float far = Util.Distance(her, Global.player);
             TestGame.Step(20);
             Assert.InRange(far - Util.Distance(her, Global.player), 39.9f, 40.1f); // 2 px a frame
@@ -241,6 +243,7 @@ namespace ThatsCrazyWhat.Tests
         }
 
         [Theory]
+        [InlineData("RightHallway")]
         [InlineData("Hanger")]
         [InlineData("Rally")]
         [InlineData("FutureLab")]
@@ -250,6 +253,7 @@ namespace ThatsCrazyWhat.Tests
             TestGame.Start();
             TestGame.Enter(room switch
             {
+                "RightHallway" => new RightHallway("start"),
                 "Hanger" => new Hanger(),
                 "Rally" => new Rally(),
                 "FutureLab" => (Scene)new FutureLab(),

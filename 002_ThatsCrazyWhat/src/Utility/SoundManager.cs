@@ -147,8 +147,8 @@ namespace ThatsCrazyWhat.Utility
                         // "_blip" and then "_blip2".
                         if (!(c == 1))
                         {
-                            if (c.ToString().Length > 1)
-                                sound = sound.TrimEnd(sound[sound.Length - 2]);
+                            if ((c - 1).ToString().Length > 1)
+                                sound = sound.Remove(sound.Length - 2);
                             else
                                 sound = sound.TrimEnd(sound[sound.Length - 1]);
                         }

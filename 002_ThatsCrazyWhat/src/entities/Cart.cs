@@ -93,7 +93,7 @@ namespace ThatsCrazyWhat.entities
                         Y = Global.PlayerY + 2;
                         Layer = 2;
                     }
-                    else if (_spriteMap.CurrentAnim == "emptyleft" || _spriteMap.CurrentAnim == "broomLeft" || _spriteMap.CurrentAnim == "mopLeft" || _spriteMap.CurrentAnim == "fullLeft")
+                    else if (_spriteMap.CurrentAnim == "emptyLeft" || _spriteMap.CurrentAnim == "broomLeft" || _spriteMap.CurrentAnim == "mopLeft" || _spriteMap.CurrentAnim == "fullLeft")
                     {
                         X = Global.PlayerX - 15;
                         Y = Global.PlayerY + 2;

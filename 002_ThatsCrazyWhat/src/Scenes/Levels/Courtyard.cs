@@ -160,10 +160,8 @@ namespace ThatsCrazyWhat.scenes.Levels
 
                         }
 
-                        else
+                        else if (layer.Tiles[tile].Gid != 0)
                         {
-                            // This branch does not check for Gid 0, so empty cells pass -1 to
-                            // SetTile.
                             layerFour.SetTile(x, y, layer.Tiles[tile].Gid - 1, layer.Name); //Sets tile for visual display
 
 

@@ -98,7 +98,7 @@ namespace ThatsCrazyWhat.scenes.Levels
                             if (layer.Tiles[index].Gid != 0)
                                 layerThree.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                         }
-                        else
+                        else if (layer.Tiles[index].Gid != 0)
                             layerFour.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                     }
                 }
@@ -173,6 +173,7 @@ namespace ThatsCrazyWhat.scenes.Levels
             {
                 Add(new SpaceShip(626, 388));
                 Add(new PersonOfInterest(736, 448));
+                _addHealth = true;
                 Add(new AnneBelleHealth(300, 440));
                 Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this);
                 Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this);
@@ -302,9 +303,9 @@ namespace ThatsCrazyWhat.scenes.Levels
                 Global.WriteWordUI(99, 9, "Get Out; Find Her Dropship Zone!", Color.Cyan, 1, -101, this);
                 Global.WriteWordUI(100, 10, "Get Out; Find Her Dropship Zone!", Color.Black, 1, -100, this);
                 Global.LeftLowerDoorActive = true;
-                // This timer sits at x 350, while the one added on entry during the leave phase
-                // sits at 400.
-                Add(new CountDownTimerDisplay(350, 10));
+                // One added on entry during the leave phase, at x 400, is kept; each would count down.
+                if (GetEntities<CountDownTimerDisplay>().Count == 0)
+                    Add(new CountDownTimerDisplay(350, 10));
             }
         }
 

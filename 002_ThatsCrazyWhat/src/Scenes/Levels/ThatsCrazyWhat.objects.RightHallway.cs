@@ -86,7 +86,7 @@ namespace ThatsCrazyWhat.scenes.Levels
                             if (layer.Tiles[index].Gid != 0)
                                 layerThree.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                         }
-                        else
+                        else if (layer.Tiles[index].Gid != 0)
                             layerFour.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                     }
                 }
@@ -315,8 +315,8 @@ namespace ThatsCrazyWhat.scenes.Levels
 
                 ThatsCrazyWhat.Shared.LevelUpdate(GAME.Scene);
 
-                // This room only checks alien health for losing.
-                if (Global.AnneBelleHealth <= 0)
+                // Either health reaching zero or less replaces this scene with the lose screen.
+                if (Global.AnneBelleHealth <= 0 || Global.PlayerHealth <= 0)
                 {
                     GAME.RemoveScene();
                     GAME.AddScene(new LoseScreen());

@@ -90,7 +90,7 @@ namespace ThatsCrazyWhat.scenes.Levels
                             if (layer.Tiles[index].Gid != 0)
                                 layerThree.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                         }
-                        else
+                        else if (layer.Tiles[index].Gid != 0)
                             layerFour.SetTile(x, y, layer.Tiles[index].Gid - 1, layer.Name);
                     }
                 }
