@@ -18,7 +18,7 @@ namespace ThatsCrazyWhat.scenes
     {
 
         public bool once = false;
-        public Image titleImage = new Image("assets/gfx/menus/TitleScreen.png");
+        public Image titleImage = new Image(Assets.TITLE_IMAGE);
 
         public TitleScreen() : base (0, 0)
         {

@@ -17,7 +17,7 @@ namespace ThatsCrazyWhat.Scenes
     class WinScreen : Scene
     {
 
-        public Image titleImage = new Image("assets/gfx/menus/WinImage.png");
+        public Image titleImage = new Image(Assets.WIN_IMAGE);
         /// <summary>
         /// enterText4 and enterText3 are positioned but never added as graphics, so they do not
         /// show.

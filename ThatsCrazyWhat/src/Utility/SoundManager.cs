@@ -34,84 +34,84 @@ namespace ThatsCrazyWhat.Utility
         private static float _volume = 0;
 
 
-        Sound _open = new Sound(@"assets/sfx/open.ogg", false);
-        Sound _openTwo = new Sound(@"assets/sfx/jumpOrOpen.ogg", false);
-        Sound _openThree = new Sound(@"assets/sfx/jumpOrOpen2.ogg", false);
-        Sound _close = new Sound(@"assets/sfx/Close.ogg", false);
+        Sound _open = new Sound(Assets.SFX_OPEN, false);
+        Sound _openTwo = new Sound(Assets.SFX_OPEN2, false);
+        Sound _openThree = new Sound(Assets.SFX_OPEN3, false);
+        Sound _close = new Sound(Assets.SFX_CLOSE, false);
 
-        Sound _blip = new Sound(@"assets/sfx/blip.ogg", false);
+        Sound _blip = new Sound(Assets.SFX_BLIP, false);
         /// <summary>
         /// These are separate Sound objects on the same file, so up to four blips can overlap. The
         /// numbered keys are the spare copies that PlayRequestedSound steps through.
         /// </summary>
-        Sound _blip1 = new Sound(@"assets/sfx/blip.ogg", false);
-        Sound _blip2 = new Sound(@"assets/sfx/blip.ogg", false);
-        Sound _blip3 = new Sound(@"assets/sfx/blip.ogg", false);
+        Sound _blip1 = new Sound(Assets.SFX_BLIP, false);
+        Sound _blip2 = new Sound(Assets.SFX_BLIP, false);
+        Sound _blip3 = new Sound(Assets.SFX_BLIP, false);
 
-        Sound _tone = new Sound(@"assets/sfx/singleTone.ogg", false);
+        Sound _tone = new Sound(Assets.SFX_TONE, false);
 
-        Sound _agentDeath1 = new Sound(@"assets/sfx/heute/agentDeath1.ogg", false);
-        Sound _agentDeath2 = new Sound(@"assets/sfx/heute/agentDeath2.ogg", false);
-        Sound _agentDeath3 = new Sound(@"assets/sfx/heute/agentDeath3.ogg", false);
-        Sound _agentDeath4 = new Sound(@"assets/sfx/heute/agentDeath4.ogg", false);
-        Sound _agentDeath5 = new Sound(@"assets/sfx/heute/agentDeath5.ogg", false);
-        Sound _agentDeath6 = new Sound(@"assets/sfx/heute/agentDeath6.ogg", false);
-        Sound _agentDeath7 = new Sound(@"assets/sfx/heute/agentDeath7.ogg", false);
-        Sound _agentDeath8 = new Sound(@"assets/sfx/heute/agentDeath8.ogg", false);
-        Sound _agentDeathLong = new Sound(@"assets/sfx/heute/agentDeathLong.ogg", false);
+        Sound _agentDeath1 = new Sound(Assets.SFX_AGENTDEATH1, false);
+        Sound _agentDeath2 = new Sound(Assets.SFX_AGENTDEATH2, false);
+        Sound _agentDeath3 = new Sound(Assets.SFX_AGENTDEATH3, false);
+        Sound _agentDeath4 = new Sound(Assets.SFX_AGENTDEATH4, false);
+        Sound _agentDeath5 = new Sound(Assets.SFX_AGENTDEATH5, false);
+        Sound _agentDeath6 = new Sound(Assets.SFX_AGENTDEATH6, false);
+        Sound _agentDeath7 = new Sound(Assets.SFX_AGENTDEATH7, false);
+        Sound _agentDeath8 = new Sound(Assets.SFX_AGENTDEATH8, false);
+        Sound _agentDeathLong = new Sound(Assets.SFX_AGENTDEATHLONG, false);
 
-        Sound _alienAAAHHH = new Sound(@"assets/sfx/heute/alienAAAHHH.ogg", false);
-        Sound _alienAAhh = new Sound(@"assets/sfx/heute/AlienAahhh.ogg", false);
-        Sound _alienEat1 = new Sound(@"assets/sfx/heute/AlienEat1.ogg", false);
-        Sound _alienEat4 = new Sound(@"assets/sfx/heute/AlienEat4.ogg", false);
-        Sound _alienEat2 = new Sound(@"assets/sfx/heute/AlientEat2.ogg", false);
-        Sound _alienEat3 = new Sound(@"assets/sfx/heute/AlientEat3.ogg", false);
+        Sound _alienAAAHHH = new Sound(Assets.SFX_ALIENAAAHHH, false);
+        Sound _alienAAhh = new Sound(Assets.SFX_ALIEN_AAAHHH, false);
+        Sound _alienEat1 = new Sound(Assets.SFX_ALIENEAT1, false);
+        Sound _alienEat4 = new Sound(Assets.SFX_ALIENEAT4, false);
+        Sound _alienEat2 = new Sound(Assets.SFX_ALIENEAT2, false);
+        Sound _alienEat3 = new Sound(Assets.SFX_ALIENEAT3, false);
 
-        Sound _death1 = new Sound(@"assets/sfx/heute/death1.ogg", false);
-        Sound _death10 = new Sound(@"assets/sfx/heute/death10.ogg", false);
-        Sound _death2 = new Sound(@"assets/sfx/heute/death2.ogg", false);
-        Sound _death3 = new Sound(@"assets/sfx/heute/death3.ogg", false);
-        Sound _death4 = new Sound(@"assets/sfx/heute/death4.ogg", false);
-        Sound _death5 = new Sound(@"assets/sfx/heute/death5.ogg", false);
-        Sound _death6 = new Sound(@"assets/sfx/heute/death6.ogg", false);
-        Sound _death7 = new Sound(@"assets/sfx/heute/death7.ogg", false);
-        Sound _death8 = new Sound(@"assets/sfx/heute/death8.ogg", false);
-        Sound _death9 = new Sound(@"assets/sfx/heute/death9.ogg", false);
+        Sound _death1 = new Sound(Assets.SFX_DEATH1, false);
+        Sound _death10 = new Sound(Assets.SFX_DEATH10, false);
+        Sound _death2 = new Sound(Assets.SFX_DEATH2, false);
+        Sound _death3 = new Sound(Assets.SFX_DEATH3, false);
+        Sound _death4 = new Sound(Assets.SFX_DEATH4, false);
+        Sound _death5 = new Sound(Assets.SFX_DEATH5, false);
+        Sound _death6 = new Sound(Assets.SFX_DEATH6, false);
+        Sound _death7 = new Sound(Assets.SFX_DEATH7, false);
+        Sound _death8 = new Sound(Assets.SFX_DEATH8, false);
+        Sound _death9 = new Sound(Assets.SFX_DEATH9, false);
 
-        Sound _deathLoud = new Sound(@"assets/sfx/heute/deathLoud.ogg", false);
-        Sound _eh = new Sound(@"assets/sfx/heute/eh.ogg", false);
-        Sound _gunshot = new Sound(@"assets/sfx/heute/gunshot.ogg", false);
-        Sound _helpMe = new Sound(@"assets/sfx/heute/helpMe.ogg", false);
-        Sound _hurt = new Sound(@"assets/sfx/heute/hurt.ogg", false);
-        Sound _pickupCrate = new Sound(@"assets/sfx/heute/PickUpCrate.ogg", false);
-        Sound _rollingCart = new Sound(@"assets/sfx/heute/rollingCart.ogg", false);
-        Sound _runningThingy = new Sound(@"assets/sfx/heute/runningthingy.ogg", false);
-        Sound _softPunch = new Sound(@"assets/sfx/heute/softPunch.ogg", false);
-        Sound _splooshRechargeMop = new Sound(@"assets/sfx/heute/SplooshRechargeMop.ogg", false);
-        Sound _walking = new Sound(@"assets/sfx/heute/Walking.ogg", false);
-        Sound _walking2 = new Sound(@"assets/sfx/heute/walking2.ogg", false);
-        Sound _waterHit = new Sound(@"assets/sfx/heute/waterHit.ogg", false);
-        Sound _weirdShipSound = new Sound(@"assets/sfx/heute/weirdShipSound.ogg", false);
-        Sound _microwaveBeep = new Sound(@"assets/sfx/heute/microWaveBeep.ogg", false);
+        Sound _deathLoud = new Sound(Assets.SFX_DEATHLOUD, false);
+        Sound _eh = new Sound(Assets.SFX_EH, false);
+        Sound _gunshot = new Sound(Assets.SFX_GUNSHOT, false);
+        Sound _helpMe = new Sound(Assets.SFX_HELPME, false);
+        Sound _hurt = new Sound(Assets.SFX_HURT, false);
+        Sound _pickupCrate = new Sound(Assets.SFX_PICKUPCRATE, false);
+        Sound _rollingCart = new Sound(Assets.SFX_ROLLINGCART, false);
+        Sound _runningThingy = new Sound(Assets.SFX_RUNNINGTHINGY, false);
+        Sound _softPunch = new Sound(Assets.SFX_SOFTPUNCH, false);
+        Sound _splooshRechargeMop = new Sound(Assets.SFX_SPLOOSHRECHARGEMOP, false);
+        Sound _walking = new Sound(Assets.SFX_WALKING, false);
+        Sound _walking2 = new Sound(Assets.SFX_WALKING2, false);
+        Sound _waterHit = new Sound(Assets.SFX_WATERHIT, false);
+        Sound _weirdShipSound = new Sound(Assets.SFX_WEIRDSHIPSOUND, false);
+        Sound _microwaveBeep = new Sound(Assets.SFX_MICROWAVEBEEP, false);
 
 
-        Sound _splashShot = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
+        Sound _splashShot = new Sound(Assets.SFX_SPLASHSHOT, false);
         /// <summary>
         /// Twelve spare copies of the shot sound let rapid fire overlap instead of restarting one
         /// sound.
         /// </summary>
-        Sound _splashShot1 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot2 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot3 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot4 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot5 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot6 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot7 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot8 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot9 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot10 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot11 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
-        Sound _splashShot12 = new Sound(@"assets/sfx/heute/SplashShot.ogg", false);
+        Sound _splashShot1 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot2 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot3 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot4 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot5 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot6 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot7 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot8 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot9 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot10 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot11 = new Sound(Assets.SFX_SPLASHSHOT, false);
+        Sound _splashShot12 = new Sound(Assets.SFX_SPLASHSHOT, false);
 
 
 

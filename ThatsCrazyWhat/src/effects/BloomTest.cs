@@ -15,7 +15,7 @@ namespace ThatsCrazyWhat.effects
             X = x;
             Y = y;
          
-            _spriteMap = new Spritemap<string>("assets/gfx/items/BloomTest.png", 200, 200);
+            _spriteMap = new Spritemap<string>(Assets.BLOOMTEST, 200, 200);
             _spriteMap.Add("main", new int[] { 0 }, 7f, 7f);
             _spriteMap.Play("main");
             if (flipX)

@@ -15,7 +15,7 @@ namespace ThatsCrazyWhat.effects
             X = x;
             Y = y;
          
-            _spriteMap = new Spritemap<string>("assets/gfx/items/LightingForHanger.png", 100, 1440);
+            _spriteMap = new Spritemap<string>(Assets.LIGHTINGFORHANGER, 100, 1440);
             _spriteMap.Add("main", new int[] { 0 }, 7f, 7f);
             _spriteMap.Play("main");
             Graphic = _spriteMap;

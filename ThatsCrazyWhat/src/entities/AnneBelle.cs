@@ -306,7 +306,7 @@ namespace ThatsCrazyWhat.entities
             if (_spriteMap != null)
                 _spriteMap.Clear();
             _spriteMap = null;
-            _spriteMap = new Spritemap<string>("assets/gfx/items/AnnebellFree.png", 100, 100);
+            _spriteMap = new Spritemap<string>(Assets.ANNEBELLE, 100, 100);
 
             AddNewSprites();
 

@@ -16,7 +16,7 @@ namespace ThatsCrazyWhat.entities
             Collider.Y = 27;
             Collider.CenterOrigin();
 
-            _spriteMap = new Spritemap<string>("assets/gfx/items/cart.png", 50, 50);
+            _spriteMap = new Spritemap<string>(Assets.CART, 50, 50);
             _spriteMap.Add("emptyUp", new int[] { 0 }, 3, 3);
             _spriteMap.Add("emptyLeft", new int[] { 1 }, 3, 3);
             _spriteMap.Add("emptyRight", new int[] { 2 }, 3, 3);

@@ -58,7 +58,7 @@ namespace ThatsCrazyWhat.entities
 
             Layer = 1;
 
-            _spriteMap = new Spritemap<string>("assets/gfx/POI/AnneBell.png", 400, 400);
+            _spriteMap = new Spritemap<string>(Assets.PERSONOFINTEREST, 400, 400);
             _spriteMap.CenterOrigin();
             AddNewSprites();
 

@@ -109,7 +109,7 @@ namespace ThatsCrazyWhat.entities
             Layer = 1;
             // Frames are cut from the sheet as 50x50 cells. The frame numbers used in
             // AddNewSprites index these cells.
-            _spriteMap = new Spritemap<string>("assets/gfx/player/Player-sheet.png", 50, 50);
+            _spriteMap = new Spritemap<string>(Assets.PLAYER, 50, 50);
 
             AddNewSprites();
             Graphic = _spriteMap;

@@ -16,7 +16,7 @@ namespace ThatsCrazyWhat.objects
             X = x;
             Y = y;
             SetHitbox(48, 32, (int)Type.COURTYARDDOOR);
-            _spriteMap = new Spritemap<string>("assets/gfx/items/FutureLabDoor.png", 48, 32);
+            _spriteMap = new Spritemap<string>(Assets.FUTURELABDOOR, 48, 32);
             _spriteMap.Add("main", new int[] { 0}, 7f, 7f);
             _spriteMap.Play("main");
             Graphic = _spriteMap;

@@ -18,7 +18,7 @@ namespace ThatsCrazyWhat.objects
             Y = y;
             PickedUp = hasBeenPickedUp;
             SetHitbox(48, 32, Global.Type.CRATE);
-            _spriteMap = new Spritemap<string>("assets/gfx/items/crate.png", 48, 32);
+            _spriteMap = new Spritemap<string>(Assets.CRATE, 48, 32);
             _spriteMap.Add("main", new int[] { 0 }, new float[] { 7f, 7f });
             _spriteMap.Play("main", true);
             Graphic = _spriteMap;

@@ -15,7 +15,7 @@ namespace ThatsCrazyWhat.objects
         {
             X = x;
             Y = y;
-            _spriteMap = new Spritemap<string>("assets/gfx/bullets/Civillian.png", 50, 50);
+            _spriteMap = new Spritemap<string>(Assets.CIVILLIAN, 50, 50);
             _spriteMap.Add("main", new int[] { 4 }, 7f, 7f);
             _spriteMap.Play("main");
             _spriteMap.Color = color;

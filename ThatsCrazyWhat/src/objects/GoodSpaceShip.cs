@@ -19,7 +19,7 @@ namespace ThatsCrazyWhat.objects
             SetHitbox(200, 200, (int)Type.GOODSPACESHIP);
             Collider.X = 5;
             Collider.Y = 5;
-            _spriteMap = new Spritemap<string>("assets/gfx/items/GoodSpaceShip.png", 200, 200);
+            _spriteMap = new Spritemap<string>(Assets.GOODSPACESHIP, 200, 200);
             _spriteMap.Add("main", new int[] { 0,1 }, 7f, 7f);
             _spriteMap.Play("main");
             Graphic = _spriteMap;

@@ -17,7 +17,7 @@ namespace ThatsCrazyWhat.objects
             X = x;
             Y = y;
             SetHitbox(48, 32, Global.Type.SOLID);
-            _spriteMap = new Spritemap<string>("assets/gfx/items/LeftDoor.png", 48, 32);
+            _spriteMap = new Spritemap<string>(Assets.LEFTDOOR, 48, 32);
 
             // "on" is frame 0 and "off" is frame 1; the door starts on "off".
             _spriteMap.Add("on", new int[] { 0 }, new float[] { 7f, 7f });

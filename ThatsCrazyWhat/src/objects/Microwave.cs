@@ -23,7 +23,7 @@ namespace ThatsCrazyWhat.objects
             Collider.X = 5;
             Collider.Y = 5;
 
-            _spriteMap = new Spritemap<string>("assets/gfx/items/Microwave.png", 25, 25);
+            _spriteMap = new Spritemap<string>(Assets.MICROWAVE, 25, 25);
             _spriteMap.Add("main", new int[] { 0}, 7f, 7f);
             _spriteMap.Play("main");
             Graphic = _spriteMap;

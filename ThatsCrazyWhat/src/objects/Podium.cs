@@ -16,7 +16,7 @@ namespace ThatsCrazyWhat.objects
             X = x;
             Y = y;
             SetHitbox(48, 32, Global.Type.SOLID);
-            _spriteMap = new Spritemap<string>("assets/gfx/items/Podium.png", 50, 50);
+            _spriteMap = new Spritemap<string>(Assets.PODIUM, 50, 50);
             _spriteMap.Add("main", new int[] { 0 }, new float[] { 7f, 7f });
             _spriteMap.Play("main", true);
             Graphic = _spriteMap;

@@ -26,7 +26,7 @@ namespace ThatsCrazyWhat.objects
             Collider.X = 10;
             Collider.Y = -5;
             
-            _spriteMap = new Spritemap<string>("assets/gfx/POI/Johnny.png", 50, 50);
+            _spriteMap = new Spritemap<string>(Assets.PRESIDENT, 50, 50);
             _spriteMap.Add("main", new int[] { 0,1 }, new float[] { 17 ,17 });
             _spriteMap.Play("main", true);
             Graphic = _spriteMap;

@@ -21,7 +21,7 @@ namespace ThatsCrazyWhat.objects
         {
             X = x;
             Y = y;
-            _spriteMap = new Spritemap<string>("assets/gfx/items/SpaceShip.png", 200, 200);
+            _spriteMap = new Spritemap<string>(Assets.SPACESHIP, 200, 200);
             _spriteMap.Add("goingDown", new int[] { 0, 1, 2, 3, 4 }, new float[] { 8f, 8f });
             _spriteMap.Add("crash", new int[] { 5,6,7,8,9,10 }, new float[] { 8f, 8f });
             _spriteMap.Add("dead", new int[] { 9,10 }, new float[] { 20f, 20f});

@@ -14,7 +14,7 @@ namespace ThatsCrazyWhat.objects
         {
             X = x;
             Y = y;
-            _spriteMap = new Spritemap<string>("assets/gfx/items/SpinningLight.png", 32, 32);
+            _spriteMap = new Spritemap<string>(Assets.SPINNINGLIGHT, 32, 32);
             _spriteMap.Add("main", new int[]{ 0,1,2,3 }, new float[] {7f, 7f});
             _spriteMap.Play("main", true);
             _spriteMap.CenterOrigin();

@@ -20,7 +20,7 @@ namespace ThatsCrazyWhat.objects
             Collider.X = 5;
             Collider.Y = 5;
 
-            _spriteMap = new Spritemap<string>("assets/gfx/items/table.png", 100, 50);
+            _spriteMap = new Spritemap<string>(Assets.TABLE, 100, 50);
             _spriteMap.Add("main", new int[] { 0 }, new float[] { 7f, 7f });
             // Single-frame loop; the animation exists only so the sprite shows a frame.
             _spriteMap.Play("main", true);

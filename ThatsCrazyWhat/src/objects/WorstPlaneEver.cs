@@ -24,7 +24,7 @@ namespace ThatsCrazyWhat.objects
             // The 100x100 hitbox is inset 40 into the 200x200 frame, so only the middle blocks.
             Collider.X = 40;
             Collider.Y = 40;
-            _spriteMap = new Spritemap<string>("assets/gfx/items/worstPlaneEver.png", 200, 200);
+            _spriteMap = new Spritemap<string>(Assets.WORSTPLANEEVER, 200, 200);
             _spriteMap.Add("main", new int[] { 0 }, new float[] { 7f, 7f });
             _spriteMap.Play("main", true);
             Graphic = _spriteMap;

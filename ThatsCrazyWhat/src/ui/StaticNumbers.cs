@@ -17,7 +17,7 @@ namespace ThatsCrazyWhat.ui
         /// Only the sprite's Scale and Color change here; the cell size stays that of the font,
         /// 10x10 unless another font is given, whatever scale is given.
         /// </summary>
-        public StaticNumbers(float x, float y, string charToDisplay, Color color, float scale = 1, int layer = 1, string font = "assets/gfx/ui/WhiteNumbers.png", int cellSize = 10)
+        public StaticNumbers(float x, float y, string charToDisplay, Color color, float scale = 1, int layer = 1, string font = Assets.NUMBERS, int cellSize = 10)
             : base(0, 0)
         {
             X = x;

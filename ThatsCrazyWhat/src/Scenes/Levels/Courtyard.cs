@@ -27,16 +27,16 @@ namespace ThatsCrazyWhat.scenes.Levels
         public const int _width = 4320;   //Width of the map
         public const int _height = 1920; //Height of the map
 
-        public TmxMap tmxMap = new TmxMap("assets/gfx/maps/Courtyard.tmx");
+        public TmxMap tmxMap = new TmxMap(Assets.COURTYARD);
 
         public GridCollider grid = null;   // colliders for things
 
         
 
-        public Tilemap layerOne = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
 
 
         bool once = false;

@@ -23,14 +23,14 @@ namespace ThatsCrazyWhat.scenes.Levels
         public bool AddedNextItem { get; private set; }
         bool _addGlobalUI = true;
 
-        public TmxMap tmxMap = new TmxMap($"assets/gfx/maps/FutureLab.tmx");
+        public TmxMap tmxMap = new TmxMap(Assets.FUTURELAB);
         public GridCollider grid = null;
         private bool one;
 
-        public Tilemap layerOne = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
 
         public FutureLab(string doorCameIn = "") : base()
         {

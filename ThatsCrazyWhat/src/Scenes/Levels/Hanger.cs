@@ -22,12 +22,12 @@ namespace ThatsCrazyWhat.scenes.Levels
         /// Map and tileset paths are relative to the working directory, so the game has to be
         /// started from the folder that holds assets.
         /// </summary>
-        public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap("assets/gfx/maps/LevelOne.tmx");
+        public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap(Assets.LEVELONE);
         public GridCollider grid = null;
-        public Tilemap layerOne = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
         bool _addGlobalUI = true;
         bool one;
         bool _addHealth;

@@ -17,12 +17,12 @@ namespace ThatsCrazyWhat.scenes.Levels
         public const int _width = 4320;
         public const int _height = 1920;
 
-        public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap("assets/gfx/maps/Rally.tmx");
+        public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap(Assets.RALLY);
         public GridCollider grid = null;
-        public Tilemap layerOne = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap("assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
         bool _addGlobalUI = true;
         bool one;
         public bool AddedNextItem { get; private set; }

@@ -21,14 +21,14 @@ namespace ThatsCrazyWhat.scenes.Levels
         public const int _height = 1920;
         bool _addGlobalUI = true;
 
-        public TmxMap tmxMap = new TmxMap($"assets/gfx/maps/RightHallway.tmx");
+        public TmxMap tmxMap = new TmxMap(Assets.RIGHTHALLWAY);
         public GridCollider grid = null;
         
 
-        public Tilemap layerOne = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap($"assets/gfx/maps/Tiles.png", _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
         private bool one;
 
         public RightHallway(string cameFromHere = "") : base()
