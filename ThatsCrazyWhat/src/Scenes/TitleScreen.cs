@@ -43,7 +43,7 @@ namespace ThatsCrazyWhat.scenes
 
             // Group 0 paused means the pause menu is open; nothing is spawned and Start is ignored
             // until it closes.
-            if (!IsGroupPaused(0))
+            if (!IsGroupPaused((int)Global.Group.ToPause))
             {
 
                 if (!once)

@@ -11,7 +11,7 @@ namespace ThatsCrazyWhat.entities
         {
             X = x;
             Y = y;
-            SetHitbox(30, 30, 20);
+            SetHitbox(30, 30, Global.Type.CART);
             Collider.X = 23;
             Collider.Y = 27;
             Collider.CenterOrigin();
@@ -114,7 +114,7 @@ namespace ThatsCrazyWhat.entities
                 }
                 else
                 {
-                    Collider collideWall = Collider.Collide(X, Y, 1);
+                    Collider collideWall = Collider.Collide(X, Y, Global.Type.SOLID);
                     if (collideWall != null || X > 1376 || X < 0)
                     {
                         X += 0;

@@ -23,14 +23,14 @@ namespace ThatsCrazyWhat.entities
             {
                 if (!Global.IsGamePaused)
                 {
-                    Scene.PauseGroup(0);
+                    Scene.PauseGroup((int)Global.Group.ToPause);
                     Scene.Add(new PauseMenuBackground(100, 100));
                     Scene.Add(new PauseMenuBubble(Scene.CameraX + 260, Scene.CameraY + 198));
                     SoundManager.PlayRequestedSound("_open", 1f);
                 }
                 else
                 {
-                    Scene.ResumeGroup(0);
+                    Scene.ResumeGroup((int)Global.Group.ToPause);
                     SoundManager.PlayRequestedSound("_close", 1f);
                 }
 

@@ -69,7 +69,7 @@ namespace ThatsCrazyWhat.entities
         {
             base.Update();
 
-            Collider collideCrate2 = Collider.Collide(X, Y, 28);
+            Collider collideCrate2 = Collider.Collide(X, Y, Global.Type.CRATE);
             if (collideCrate2 != null)
             {
                 Crate crate = (Crate)collideCrate2.Entity;
@@ -80,7 +80,7 @@ namespace ThatsCrazyWhat.entities
                 eatingCrate = true;
             }
 
-            Collider collidePresident = Collider.Collide(X, Y, 30);
+            Collider collidePresident = Collider.Collide(X, Y, Global.Type.PRESIDENT);
             if (collidePresident != null)
             {
                 President president = (President)collidePresident.Entity;
@@ -91,7 +91,7 @@ namespace ThatsCrazyWhat.entities
                 eatingPresident = true;
             }
 
-            Collider collideMicrowave = Collider.Collide(X, Y, 32);
+            Collider collideMicrowave = Collider.Collide(X, Y, Global.Type.MICROWAVE);
             if (collideMicrowave != null)
             {
                 Microwave microwave = (Microwave)collideMicrowave.Entity;
@@ -102,7 +102,7 @@ namespace ThatsCrazyWhat.entities
                 eatingMicrowave = true;
             }
 
-            Collider collidePlane = Collider.Collide(X, Y, 25);
+            Collider collidePlane = Collider.Collide(X, Y, Global.Type.WORSTPLANEEVER);
             if (collidePlane != null)
             {
                 WorstPlaneEver plane = (WorstPlaneEver)collidePlane.Entity;

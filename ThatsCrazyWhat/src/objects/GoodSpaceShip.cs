@@ -16,7 +16,7 @@ namespace ThatsCrazyWhat.objects
         {
             X = x;
             Y = y;
-            SetHitbox(200, 200, (int)Type.GOODSPACESHIP);
+            SetHitbox(200, 200, Type.GOODSPACESHIP);
             Collider.X = 5;
             Collider.Y = 5;
             _spriteMap = new Spritemap<string>(Assets.GOODSPACESHIP, 200, 200);

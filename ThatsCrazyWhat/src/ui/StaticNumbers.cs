@@ -24,7 +24,7 @@ namespace ThatsCrazyWhat.ui
             Y = y;
             c = charToDisplay;
             this.x_ = x;
-            this.SetHitbox(16, 16,2);
+            this.SetHitbox(16, 16, Global.Type.NUMBERS);
             this.sprite = new Spritemap<string>(font, cellSize, cellSize);
             this.addSprites();
             // Frame 12 serves as the blank glyph, so a new character starts empty until Update

@@ -33,10 +33,10 @@ namespace ThatsCrazyWhat.scenes.Levels
 
         
 
-        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
 
 
         bool once = false;
@@ -59,7 +59,7 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             // Only "Layer 1" tiles fill this grid, so that is the single layer the player collides
             // with.
-            grid = new GridCollider(_width, _height, 16, 16, 1); //Add collider to area; set collider for 1
+            grid = new GridCollider(_width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT, Global.WALL); //Add collider to area; set collider for walls
             Entity _mapCollides = new Entity(0, 0, null, grid, "");
 
 
@@ -311,7 +311,7 @@ namespace ThatsCrazyWhat.scenes.Levels
             base.Begin();
 
 
-            Global.cam.adjustToPlayer(1440, 960, Global.PlayerX, Global.PlayerY);
+            Global.cam.adjustToPlayer(Global.MW, Global.MH, Global.PlayerX, Global.PlayerY);
         }
 
 
@@ -319,7 +319,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         {
             base.Update();
 
-            if (!IsGroupPaused(0))
+            if (!IsGroupPaused((int)Global.Group.ToPause))
             {
 
 

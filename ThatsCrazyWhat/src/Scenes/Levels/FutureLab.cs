@@ -27,15 +27,15 @@ namespace ThatsCrazyWhat.scenes.Levels
         public GridCollider grid = null;
         private bool one;
 
-        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
 
         public FutureLab(string doorCameIn = "") : base()
         {
             // Cells are 16 by 16, so the 4320 by 1920 scene holds a 270 by 120 grid.
-            grid = new GridCollider(_width, _height, 16, 16, new int[] { 1 });
+            grid = new GridCollider(_width, _height, GRID_WIDTH, GRID_HEIGHT, WALL);
             Entity c = new Entity(0, 0, null, grid, "");
 
             Add(c);
@@ -194,7 +194,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         {
             base.Begin();
             // The camera is placed only after Begin so it starts on the player's stored position.
-            cam.adjustToPlayer(1440, 960, PlayerX, PlayerY);
+            cam.adjustToPlayer(MW, MH, PlayerX, PlayerY);
         }
 
         public override void Update()

@@ -24,10 +24,10 @@ namespace ThatsCrazyWhat.scenes.Levels
         /// </summary>
         public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap(Assets.LEVELONE);
         public GridCollider grid = null;
-        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
         bool _addGlobalUI = true;
         bool one;
         bool _addHealth;
@@ -42,7 +42,7 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             // Collision grid uses the same 16x16 cells as the tilemaps; 4320/16 = 270 columns and
             // 1920/16 = 120 rows.
-            grid = new GridCollider(_width, _height, 16, 16, 1);
+            grid = new GridCollider(_width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT, Global.WALL);
             Entity gridEnt = new Entity(0, 0, null, grid);
             Add(gridEnt);
 
@@ -211,7 +211,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         {
             base.Begin();
             // Centers the camera on the player; 1440 by 960 is the area the camera is limited to.
-            Global.cam.adjustToPlayer(1440, 960, Global.PlayerX, Global.PlayerY);
+            Global.cam.adjustToPlayer(Global.MW, Global.MH, Global.PlayerX, Global.PlayerY);
         }
 
         public override void Update()
@@ -220,7 +220,7 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             // Level logic and the lose check are skipped while group 0 is paused; the quest
             // prompts below still update.
-            if (!IsGroupPaused(0))
+            if (!IsGroupPaused((int)Global.Group.ToPause))
             {
                 if (_addGlobalUI == true)
                 {

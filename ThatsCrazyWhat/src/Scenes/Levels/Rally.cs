@@ -19,10 +19,10 @@ namespace ThatsCrazyWhat.scenes.Levels
 
         public TiledSharp.TmxMap tmxMap = new TiledSharp.TmxMap(Assets.RALLY);
         public GridCollider grid = null;
-        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT);
         bool _addGlobalUI = true;
         bool one;
         public bool AddedNextItem { get; private set; }
@@ -30,7 +30,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         public Rally(string doorCameIn = "") : base(0, 0)
         {
 
-            grid = new GridCollider(_width, _height, 16, 16, 1);
+            grid = new GridCollider(_width, _height, Global.GRID_WIDTH, Global.GRID_HEIGHT, Global.WALL);
             Entity gridEnt = new Entity(0, 0, null, grid);
             Add(gridEnt);
 
@@ -189,14 +189,14 @@ namespace ThatsCrazyWhat.scenes.Levels
         public override void Begin()
         {
             base.Begin();
-            Global.cam.adjustToPlayer(1440, 960, Global.PlayerX, Global.PlayerY);
+            Global.cam.adjustToPlayer(Global.MW, Global.MH, Global.PlayerX, Global.PlayerY);
         }
 
         public override void Update()
         {
             base.Update();
 
-            if (!IsGroupPaused(0))
+            if (!IsGroupPaused((int)Global.Group.ToPause))
             {
                 if (_addGlobalUI == true)
                 {

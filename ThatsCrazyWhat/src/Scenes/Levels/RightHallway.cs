@@ -25,17 +25,17 @@ namespace ThatsCrazyWhat.scenes.Levels
         public GridCollider grid = null;
         
 
-        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
-        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, 16, 16);
+        public Tilemap layerOne = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerTwo = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerThree = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
+        public Tilemap layerFour = new Tilemap(Assets.TILEFILE, _width, _height, GRID_WIDTH, GRID_HEIGHT);
         private bool one;
 
         public RightHallway(string cameFromHere = "") : base()
         {
 
 
-            grid = new GridCollider(_width, _height, 16, 16, new int[] { 1 });
+            grid = new GridCollider(_width, _height, GRID_WIDTH, GRID_HEIGHT, WALL);
             Entity c = new Entity(0, 0, null, grid, "");
 
             Add(c);
@@ -299,7 +299,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         public override void Begin()
         {
             base.Begin();
-            cam.adjustToPlayer(1440, 960, PlayerX, PlayerY);
+            cam.adjustToPlayer(MW, MH, PlayerX, PlayerY);
         }
 
         public override void Update()
