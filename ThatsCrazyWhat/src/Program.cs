@@ -20,8 +20,6 @@ namespace ThatsCrazyWhat
             Global.PlayerSession = Global.GAME.AddSession("Player");
             Global.PausePersonSession = Global.GAME.AddSession("PausePerson");
 
-            Controllers _controllers = new Controllers();
-
             // Saved data is imported before the controllers are set up and exported after, so
             // input profiles are written back for the next run.
             Global.PlayerSession.Data.Import("", true);
@@ -32,7 +30,7 @@ namespace ThatsCrazyWhat
             Global.PlayerSession.Data.Export("");
             Global.PausePersonSession.Data.Export("");
 
-            SoundManager _soundManager = new SoundManager();
+            new SoundManager();
 
             // The first scene must be set before Start, which runs the game loop and does not
             // return until the game closes.

@@ -31,18 +31,18 @@ namespace ThatsCrazyWhat.scenes
             Add(new PlayerHealth(5, 440));
             // Each label is drawn twice, offset by one pixel on different layers, so one copy acts
             // as a shadow for the other.
-            Global.WriteWord(3, 439, "Health:", Color.Red, 1, -101, this, 0, (10));
-            Global.WriteWord(4, 440, "Health:", Color.Black, 1, -100, this, 0, (10));
+            Global.WriteWord(3, 439, "Health:", Color.Red, 1, -101, this, 0, 10);
+            Global.WriteWord(4, 440, "Health:", Color.Black, 1, -100, this, 0, 10);
 
 
             Add(new WaterBulletsRemaining(560, 10));
-            Global.WriteWord(549, 9, "WaterDrops:", Color.FromBytes(41,182,246,255), 1, -101, this, 0, (10));
-            Global.WriteWord(550, 10, "WaterDrops:", Color.Black, 1, -100, this, 0, (10));
+            Global.WriteWord(549, 9, "WaterDrops:", Color.FromBytes(41,182,246,255), 1, -101, this, 0, 10);
+            Global.WriteWord(550, 10, "WaterDrops:", Color.Black, 1, -100, this, 0, 10);
 
 
             Add(new AnneBelleHealth(300, 440));
-            Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-            Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
+            Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+            Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
 
             // The countdown is shown only if the escape phase had started.
             if (Global.GetOut)
@@ -56,9 +56,7 @@ namespace ThatsCrazyWhat.scenes
             base.Update();
 
    
-                    Session _app = Global.PlayerSession;
-
-                    if (_app.Controller.Button("P1Start").Pressed)
+                    if (Global.PlayerSession.Controller.Button("P1Start").Pressed)
                     {
 
 

@@ -89,12 +89,9 @@ namespace ThatsCrazyWhat.Scenes
             base.Update();
 
 
-            Session _app = Global.PlayerSession;
-
-
             // The player globals are reset before going back to the title, so a new run does not
             // start with the last run's position, speed or health.
-            if (_app.Controller.Button("P1Start").Pressed)
+            if (Global.PlayerSession.Controller.Button("P1Start").Pressed)
             {
                 Global.PlayerX = 0;
                 Global.PlayerY = 0;

@@ -15,7 +15,7 @@ namespace ThatsCrazyWhat.objects
         {
             X = x;
             Y = y;
-            SetHitbox(48, 32, (int)Type.COURTYARDDOOR);
+            SetHitbox(48, 32, Type.COURTYARDDOOR);
             _spriteMap = new Spritemap<string>(Assets.FUTURELABDOOR, 48, 32);
             _spriteMap.Add("main", new int[] { 0}, 7f, 7f);
             _spriteMap.Play("main");

@@ -19,7 +19,7 @@ namespace ThatsCrazyWhat.objects
          
 
             // A 20 by 20 hitbox moved in 5 pixels sits inside the 25 by 25 sprite.
-            SetHitbox(20, 20, (int)Type.MICROWAVE);
+            SetHitbox(20, 20, Type.MICROWAVE);
             Collider.X = 5;
             Collider.Y = 5;
 

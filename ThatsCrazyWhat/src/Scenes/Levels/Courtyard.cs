@@ -218,12 +218,12 @@ namespace ThatsCrazyWhat.scenes.Levels
             Add(Global.player);
 
             Add(new PlayerHealth(5, 440));
-            Global.WriteWord(3, 439, "Health:", Color.Red, 1, -101, this, 0, (10));
-            Global.WriteWord(4, 440, "Health:", Color.Black, 1, -100, this, 0, (10));
+            Global.WriteWord(3, 439, "Health:", Color.Red, 1, -101, this, 0, 10);
+            Global.WriteWord(4, 440, "Health:", Color.Black, 1, -100, this, 0, 10);
 
 
             Add(new WaterBulletsRemaining(560, 10));
-            Global.WriteWord(549, 9, "WaterDrops:", Color.FromBytes(41, 182, 246, 255), 1, -101, this, 0, (10));
+            Global.WriteWord(549, 9, "WaterDrops:", Color.FromBytes(41, 182, 246, 255), 1, -101, this, 0, 10);
 
             if (Global.FirstFoodItem)
             {
@@ -232,10 +232,10 @@ namespace ThatsCrazyWhat.scenes.Levels
                 {
 
                     once = true;
-                    Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                    Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
-                    Global.WriteWordUI(99, 9, "1 Crate", Color.FromBytes(168, 112, 64, 255), 1, -101, this, 0, (10));
-                    Global.WriteWordUI(100, 10, "1 Crate", Color.Black, 1, -100, this, 0, (10));
+                    Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                    Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
+                    Global.WriteWordUI(99, 9, "1 Crate", Color.FromBytes(168, 112, 64, 255), 1, -101, this, 0, 10);
+                    Global.WriteWordUI(100, 10, "1 Crate", Color.Black, 1, -100, this, 0, 10);
                 }
 
             }
@@ -267,8 +267,8 @@ namespace ThatsCrazyWhat.scenes.Levels
             {
 
                 Add(new AnneBelleHealth(300, 440));
-                Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
+                Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
 
             }
 
@@ -374,19 +374,19 @@ namespace ThatsCrazyWhat.scenes.Levels
 
 
                         Add(new AnneBelleHealth(300, 440));
-                        Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                        Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
+                        Global.WriteWord(259, 439, "Alien Health:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                        Global.WriteWord(260, 440, "Alien Health:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
 
 
 
                         if (Global.FirstFoodItem)
                         {
 
-                            Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                            Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
+                            Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                            Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
 
-                            Global.WriteWordUI(99, 9, "1 Crate", Color.FromBytes(168, 112, 64, 255), 1, -101, this, 0, (10));
-                            Global.WriteWordUI(100, 10, "1 Crate", Color.Black, 1, -100, this, 0, (10));
+                            Global.WriteWordUI(99, 9, "1 Crate", Color.FromBytes(168, 112, 64, 255), 1, -101, this, 0, 10);
+                            Global.WriteWordUI(100, 10, "1 Crate", Color.Black, 1, -100, this, 0, 10);
                         }
                     }
                 }
@@ -403,10 +403,10 @@ namespace ThatsCrazyWhat.scenes.Levels
                 RemoveText();
 
 
-                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
-                Global.WriteWordUI(99, 9, "1 President", Color.Red, 1, -101, this, 0, (10));
-                Global.WriteWordUI(100, 10, "1 President", Color.Black, 1, -100, this, 0, (10));
+                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
+                Global.WriteWordUI(99, 9, "1 President", Color.Red, 1, -101, this, 0, 10);
+                Global.WriteWordUI(100, 10, "1 President", Color.Black, 1, -100, this, 0, 10);
 
                 // Setting the second or third food goal opens the right door.
                 Global.RightDoorActive = true;
@@ -420,10 +420,10 @@ namespace ThatsCrazyWhat.scenes.Levels
                 RemoveText();
 
 
-                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
-                Global.WriteWordUI(99, 9, "1 Microwave", Color.Gold, 1, -101, this, 0, (10));
-                Global.WriteWordUI(100, 10, "1 Microwave", Color.Black, 1, -100, this, 0, (10));
+                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
+                Global.WriteWordUI(99, 9, "1 Microwave", Color.Gold, 1, -101, this, 0, 10);
+                Global.WriteWordUI(100, 10, "1 Microwave", Color.Black, 1, -100, this, 0, 10);
 
                 Global.RightDoorActive = true;
 
@@ -436,10 +436,10 @@ namespace ThatsCrazyWhat.scenes.Levels
                 RemoveText();
 
 
-                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
-                Global.WriteWordUI(99, 9, "1 Jet Airplane", Color.White, 1, -101, this, 0, (10));
-                Global.WriteWordUI(100, 10, "1 Jet Airplane", Color.Black, 1, -100, this, 0, (10));
+                Global.WriteWord(9, 9, "Feed Her:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                Global.WriteWord(10, 10, "Feed Her:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
+                Global.WriteWordUI(99, 9, "1 Jet Airplane", Color.White, 1, -101, this, 0, 10);
+                Global.WriteWordUI(100, 10, "1 Jet Airplane", Color.Black, 1, -100, this, 0, 10);
 
                 Global.IsPlaneActive = true;
 
@@ -453,11 +453,11 @@ namespace ThatsCrazyWhat.scenes.Levels
 
                 RemoveText();
 
-                Global.WriteWord(9, 9, "Keep Her Alive:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, (10));
-                Global.WriteWord(10, 10, "Keep Her Alive:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, (10));
+                Global.WriteWord(9, 9, "Keep Her Alive:", Color.FromBytes(216, 169, 224, 255), 1, -101, this, 0, 10);
+                Global.WriteWord(10, 10, "Keep Her Alive:", Color.FromBytes(162, 207, 110, 255), 1, -100, this, 0, 10);
 
-                Global.WriteWordUI(179, 9, "Defend the Dropship Zone!", Color.Cyan, 1, -101, this, 0, (10));
-                Global.WriteWordUI(180, 10, "Defend the Dropship Zone!", Color.Black, 1, -100, this, 0, (10));
+                Global.WriteWordUI(179, 9, "Defend the Dropship Zone!", Color.Cyan, 1, -101, this, 0, 10);
+                Global.WriteWordUI(180, 10, "Defend the Dropship Zone!", Color.Black, 1, -100, this, 0, 10);
 
                 Global.LeftLowerDoorActive = true;
                 

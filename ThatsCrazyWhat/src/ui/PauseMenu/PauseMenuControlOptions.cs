@@ -103,7 +103,7 @@ namespace ThatsCrazyWhat.ui.PauseMenu
 
             for (int i = 0; i < word.Length; i++)
             {
-                Scene.Add<PauseMenuNumbers>(new PauseMenuNumbers(x + move, y, word[i].ToString(), color, 1 * scale, layer));
+                Scene.Add<PauseMenuNumbers>(new PauseMenuNumbers(x + move, y, word[i].ToString(), color, scale, layer));
 
                 move += 8;
 

@@ -104,7 +104,7 @@ namespace ThatsCrazyWhat.ui.PauseMenu
 
             for (int i = 0; i < word.Length; i++)
             {
-                Scene.Add<PressKeyNumbers>(new PressKeyNumbers(x + move, y, word[i].ToString(), color, 1 * scale, layer));
+                Scene.Add<PressKeyNumbers>(new PressKeyNumbers(x + move, y, word[i].ToString(), color, scale, layer));
       
                 move += 8;
 
