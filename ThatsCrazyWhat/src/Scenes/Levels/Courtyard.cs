@@ -46,7 +46,7 @@ namespace ThatsCrazyWhat.scenes.Levels
         bool _activateFirstFoodItem = false;
         bool _addedSecondFoodItem = false;
         bool _addedThirdFoodItem = false;
-        bool _addedExitStratgy = false;
+        bool _addedExitStrategy = false;
         bool _addedFourthFoodItem = false;
 
 
@@ -447,9 +447,9 @@ namespace ThatsCrazyWhat.scenes.Levels
 
             // The escape phase replaces the goal text and opens the lower-left door for the run to
             // the dropship.
-            if (Global.GetOut && !_addedExitStratgy)
+            if (Global.GetOut && !_addedExitStrategy)
             {
-                _addedExitStratgy = true;
+                _addedExitStrategy = true;
 
                 RemoveText();
 
